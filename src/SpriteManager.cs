@@ -4,7 +4,6 @@ using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
-using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
 
@@ -171,7 +170,7 @@ namespace Collision
                     //If the "Cupcake" goes off the screen, the player will lose a life
                     if (enemy.collisionCueName == "Cupcake")
                     {
-                        ((Game1)(this.Game)).LivesLost(0);
+                        ((Game1)(this.Game)).LivesLost(1);
                     }
                     //Else, nothing will happen. The player is safe from this "Cleaver"
                     spriteList.RemoveAt(k);
