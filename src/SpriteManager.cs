@@ -120,7 +120,6 @@ namespace Collision
                         enemySprite.position.Y += chaseSpeed;
                     }
                 }
-                enemySprite.Update(gameTime, Game.Window.ClientBounds);
             }
 
             // ElapsedGameTime.Milliseconds is the 0 to 999 millisecond part of the span; at the
@@ -270,6 +269,11 @@ namespace Collision
 
                 //Resetting the lives for each level after two levels the player plays
                 case 31:
+                case 41:
+                case 51:
+                case 61:
+                case 71:
+                case 81:
                     lifeCount = 0;
                     break;
 

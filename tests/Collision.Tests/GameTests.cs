@@ -71,7 +71,7 @@ namespace Collision.Tests
             float x = enemy.position.X;
             Assert.InRange(x, right - 20, right - 1);
             Play.Step(game, 1);
-            Assert.True(enemy.position.X < x);
+            Assert.Equal(x + enemy.speed.X, enemy.position.X);
 
             manager.player.position = new Vector2(0, 200);
             Sprite above = Play.Cleaver(game, new Vector2(700, 100));
