@@ -1,6 +1,5 @@
 #region Using Statements
 using System;
-using System.Text;
 using System.Linq;
 
 using System.IO;
@@ -94,8 +93,6 @@ namespace Collision
         {
             String docPath = System.Environment.GetFolderPath(Environment.SpecialFolder.Personal);
 
-            StringBuilder stringBuilder = new StringBuilder();
-
             using (StreamWriter outputFile = new StreamWriter(docPath + "\\TopScore.txt"))
             {
 
@@ -112,8 +109,6 @@ namespace Collision
         public void ReadFile()
         {
             String docPath = System.Environment.GetFolderPath(Environment.SpecialFolder.Personal);
-
-            StringBuilder stringBuilder = new StringBuilder();
 
             try
             {
@@ -287,7 +282,6 @@ namespace Collision
                         // the list ends empty.
                         for (int i = 0; i < spriteManager.spriteList.Count(); i++)
                         {
-                            Sprite sprite = spriteManager.spriteList[i];
                             spriteManager.spriteList.RemoveAt(i);
                             i--;
                         }
