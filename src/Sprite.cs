@@ -51,7 +51,7 @@ namespace Collision
             this.scale = scale;
         }//end constructor
 
-        public Vector2 GetPostion
+        public Vector2 GetPosition
         {
             get { return position; }
         }

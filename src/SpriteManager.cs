@@ -29,7 +29,7 @@ namespace Collision
         /// first gaps fall between 500 and 999 ms.
         /// </summary>
         int enemySpawnMinMilliseconds = 500; //Initial value is 500
-        int enemySpawnMaxMiliseconds = 1000; //Initial value is 1000
+        int enemySpawnMaxMilliseconds = 1000; //Initial value is 1000
 
         /// <summary>
         /// Enemy horizontal speeds in pixels per frame; the level cases in SpawnEnemy overwrite
@@ -62,7 +62,7 @@ namespace Collision
         /// </summary>
         private void RestartSpawnTime()
         {
-            nextSpawnTime = (((Game1)Game).rnd.Next(enemySpawnMinMilliseconds, enemySpawnMaxMiliseconds));
+            nextSpawnTime = (((Game1)Game).rnd.Next(enemySpawnMinMilliseconds, enemySpawnMaxMilliseconds));
         }
 
 
@@ -107,7 +107,7 @@ namespace Collision
                 {
                     // If the cleaver is below the player sprite, it will move up
                     // towards the player
-                    if (enemySprite.GetPostion.Y > player.GetPostion.Y)
+                    if (enemySprite.GetPosition.Y > player.GetPosition.Y)
                     {
                         enemySprite.position.Y -= chaseSpeed;
                     }
@@ -262,7 +262,7 @@ namespace Collision
                     chaseSpeed = 3;
                     //giving less time between each sprite
                     enemySpawnMinMilliseconds = 400;
-                    enemySpawnMaxMiliseconds = 800;
+                    enemySpawnMaxMilliseconds = 800;
                     ((Game1)(this.Game)).currentLevel = 4;
                     GainLife();
                     break;
