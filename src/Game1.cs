@@ -28,19 +28,19 @@ namespace Collision
         SpriteBatch spriteBatch;
         SpriteManager spriteManager;
 
-        Texture2D mSpriteTexture;
+        Texture2D backgroundInGameTexture;
 
         SoundEffect backgroundMusic;
-        SoundEffectInstance backgroundMusicInstant;
+        SoundEffectInstance backgroundMusicInstance;
 
         SoundEffect iHateLosing;
-        SoundEffectInstance iHateLosingInstant;
+        SoundEffectInstance iHateLosingInstance;
 
         SoundEffect letsGo;
-        SoundEffectInstance letsGoInstant;
+        SoundEffectInstance letsGoInstance;
 
         SoundEffect myLifeIsRuined;
-        SoundEffectInstance myLifeIsRuinedInstant;
+        SoundEffectInstance myLifeIsRuinedInstance;
 
 
         public float Scale = 1.0f;
@@ -182,18 +182,18 @@ namespace Collision
             backgroundGameOverByCleaverTexture = Content.Load<Texture2D>(@"Images\GameOver");
 
             backgroundMusic = Content.Load<SoundEffect>(@"Audio\InGameMusic");
-            backgroundMusicInstant = backgroundMusic.CreateInstance();
+            backgroundMusicInstance = backgroundMusic.CreateInstance();
 
             iHateLosing = Content.Load<SoundEffect>(@"Audio\i hate losing");
-            iHateLosingInstant = iHateLosing.CreateInstance();
+            iHateLosingInstance = iHateLosing.CreateInstance();
 
             letsGo = Content.Load<SoundEffect>(@"Audio\lets go");
-            letsGoInstant = letsGo.CreateInstance();
+            letsGoInstance = letsGo.CreateInstance();
 
             myLifeIsRuined = Content.Load<SoundEffect>(@"Audio\my life is ruined");
-            myLifeIsRuinedInstant = myLifeIsRuined.CreateInstance();
+            myLifeIsRuinedInstance = myLifeIsRuined.CreateInstance();
 
-            mSpriteTexture = Content.Load<Texture2D>(@"Images\Background");
+            backgroundInGameTexture = Content.Load<Texture2D>(@"Images\Background");
         }
 
         protected override void UnloadContent()
@@ -259,13 +259,13 @@ namespace Collision
                     if (timeSinceLastFrame > gamePause)
                     {
                         timeSinceLastFrame = 0;
-                        backgroundMusicInstant.Play();
+                        backgroundMusicInstance.Play();
                     }
                     break;
                 case GameState.GameOver:
                     // This runs every frame while in GameOver, so SaveFile below is called every
                     // frame as long as the score beats the stored best.
-                    backgroundMusicInstant.Stop();
+                    backgroundMusicInstance.Stop();
                     if (currentScore > currentHighScore) SaveFile();
 
                     if (Keyboard.GetState().IsKeyDown(Keys.Enter))
@@ -332,7 +332,7 @@ namespace Collision
 
                     spriteBatch.Begin();
 
-                    spriteBatch.Draw(mSpriteTexture, new Rectangle(0, 0, Window.ClientBounds.Width, Window.ClientBounds.Height), Color.White);
+                    spriteBatch.Draw(backgroundInGameTexture, new Rectangle(0, 0, Window.ClientBounds.Width, Window.ClientBounds.Height), Color.White);
 
                     spriteBatch.DrawString(scoreFont, "Lives: " + currentLives, new Vector2(10, 10), Color.Black, 0, Vector2.Zero, 1f, SpriteEffects.None, 1f);
                     spriteBatch.DrawString(scoreFont, "you are on level: " + currentLevel, new Vector2(10, 40), Color.Black, 0, Vector2.Zero, 1f, SpriteEffects.None, 1f);
@@ -352,7 +352,7 @@ namespace Collision
                     {
                         // count reaches 3 in the frames after a round starts, so this clip plays
                         // once, on the first game-over frame.
-                        if (count == 3) myLifeIsRuinedInstant.Play();
+                        if (count == 3) myLifeIsRuinedInstance.Play();
                         if (count > 3 || count < 5) count++;
 
                         spriteBatch.Draw(backgroundGameOverByCleaverTexture, new Rectangle(0, 0, Window.ClientBounds.Width, Window.ClientBounds.Height), Color.White);
@@ -378,7 +378,7 @@ namespace Collision
                     else
                     {
                         // Plays once when count is 5 on the first frame of this screen.
-                        if (count == 5) iHateLosingInstant.Play();
+                        if (count == 5) iHateLosingInstance.Play();
                         if (count > 5 || count < 7) count++;
 
                         spriteBatch.Draw(backgroundGameOverByCupCakesTexture, new Rectangle(0, 0, Window.ClientBounds.Width, Window.ClientBounds.Height), Color.White);
