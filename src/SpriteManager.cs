@@ -97,13 +97,13 @@ namespace Collision
         {
             // The player moves first so chasing cleavers steer toward this frame's position.
             player.Update(gameTime, Game.Window.ClientBounds);
-            // Chasers are picked out by the cue name "sphere" that SpawnEnemy gives cleavers;
+            // Chasers are picked out by the cue name "Cleaver" that SpawnEnemy gives cleavers;
             // renaming one string without the other stops the chase.
             foreach (Sprite enemySprite in spriteList)
             {
                 //This give more variety of enemy paths by having those around the sprite
                 //follow the sprite and try to attack it head on
-                if (enemySprite.collisionCueName == "sphere")
+                if (enemySprite.collisionCueName == "Cleaver")
                 {
                     // If the cleaver is below the player sprite, it will move up
                     // towards the player
@@ -388,7 +388,7 @@ namespace Collision
             else
             {
                 //Some enemy sprites will follow the player by tracking them with their path
-                spriteList.Add(new Enemy_Sprite(Game.Content.Load<Texture2D>(@"Images/Cleaver"), enemyPosition, new Point(130, 57), 10, new Point(0, 0), new Point(1, 1), enemySpeed, "sphere", this, 5f));
+                spriteList.Add(new Enemy_Sprite(Game.Content.Load<Texture2D>(@"Images/Cleaver"), enemyPosition, new Point(130, 57), 10, new Point(0, 0), new Point(1, 1), enemySpeed, "Cleaver", this, 5f));
             }
         }
 

@@ -114,7 +114,7 @@ namespace Collision.Tests
         /// </summary>
         public static Sprite Cleaver(Game1 game, Vector2 position)
         {
-            Sprite cleaver = new Enemy_Sprite(game.Content.Load<Texture2D>(@"Images/Cleaver"), position, new Point(130, 57), 10, new Point(0, 0), new Point(1, 1), Vector2.Zero, "sphere", Manager(game), 5f);
+            Sprite cleaver = new Enemy_Sprite(game.Content.Load<Texture2D>(@"Images/Cleaver"), position, new Point(130, 57), 10, new Point(0, 0), new Point(1, 1), Vector2.Zero, "Cleaver", Manager(game), 5f);
             Manager(game).spriteList.Add(cleaver);
             return cleaver;
         }
